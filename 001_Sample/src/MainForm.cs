@@ -71,9 +71,9 @@ namespace Sample
             cbPropName.Items.Clear();
             tbFocus.Text = "";
 
-            // PropertyChanged is attached in btnOpenSession_Click but is not detached here.
             session.NewPreviewFrame -= session_NewPreviewFrame;
             session.PropertyListChanged -= session_PropertyListChanged;
+            session.PropertyChanged -= session_PropertyChanged;
             session.ZoomChanged -= session_ZoomChanged;
             session.FocusChanged -= session_FocusChanged;
             session.CameraError -= session_CameraError;
