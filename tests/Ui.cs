@@ -48,8 +48,8 @@ namespace Tests
             return m.Invoke(owner, args);
         }
 
-        /// <summary>Runs the handler for the next modal dialog that opens, from a timer on this thread.</summary>
-        public static void OnDialog(Func<Form, bool> accept, Action<Form> handle)
+        /// <summary>Runs the handler for the next modal dialog that opens, from a timer on this thread; disposing stops waiting.</summary>
+        public static IDisposable OnDialog(Func<Form, bool> accept, Action<Form> handle)
         {
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
@@ -62,6 +62,7 @@ namespace Tests
                 handle(dlg);
             };
             timer.Start();
+            return timer;
         }
 
         public static Control Find(Control parent, string name)
