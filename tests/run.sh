@@ -3,7 +3,7 @@
 # (xvfb-run) when no DISPLAY is set. Extra arguments go to the xunit console runner.
 set -euo pipefail
 cd "$(dirname "$0")/.."
-dotnet build Program.sln -nologo -v q
+dotnet build Program.slnx -nologo -v q
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"
 run=(mono "$runner" tests/bin/Debug/Tests.dll -nocolor "$@")
 if [ -z "${DISPLAY:-}" ]; then
