@@ -1,4 +1,6 @@
 using System;
+using System.Windows.Forms;
+using CardSetup.UI;
 
 namespace CardSetup
 {
@@ -17,6 +19,12 @@ namespace CardSetup
 		public static void Main(string[] args)
 		{
 			ParseArguments(args);
+
+			Application.EnableVisualStyles();
+			Application.SetCompatibleTextRenderingDefault(false);
+			var form = new MasterForm();
+			ApplicationController.Initialize(form);
+			Application.Run(form);
 		}
 
 		public static void ParseArguments(string[] args)
