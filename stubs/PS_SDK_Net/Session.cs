@@ -123,7 +123,7 @@ namespace PS_SDK_Net
         {
             var bmp = new Bitmap(width, height);
             using (var g = Graphics.FromImage(bmp))
-            using (var font = new Font(FontFamily.GenericSansSerif, height / 24f))
+            using (var font = new Font(FontFamily.GenericSansSerif, height / 36f))
             {
                 g.Clear(Color.SteelBlue);
                 float scale = 1 + (float)Property.Zoom / Math.Max(1, camera.MaxZoom);

@@ -24,7 +24,6 @@ namespace CardSetup.UI
 		public SelectDiskControl()
 		{
 			Height = 50;
-			cbDrives.Format += (s, e) => e.Value = string.Format("{0} ({1})", ((IDriveInfo)e.ListItem).Name, ((IDriveInfo)e.ListItem).VolumeLabel);
 			cbDrives.SelectedIndexChanged += (s, e) => SelectedDriveChanged?.Invoke(this, EventArgs.Empty);
 			Controls.Add(cbDrives);
 			Controls.Add(lblText);
@@ -34,7 +33,7 @@ namespace CardSetup.UI
 
 		public IDriveInfo SelectedDrive
 		{
-			get { return cbDrives.SelectedItem as IDriveInfo; }
+			get { return cbDrives.SelectedItem == null ? null : ((DriveItem)cbDrives.SelectedItem).Drive; }
 		}
 
 		/// <summary>
@@ -43,13 +42,23 @@ namespace CardSetup.UI
 		public void RefreshDrives()
 		{
 			cbDrives.Items.Clear();
-			cbDrives.Items.AddRange(Drives().ToArray());
+			cbDrives.Items.AddRange(Drives().Select(d => new DriveItem { Drive = d }).ToArray());
 			bool found = cbDrives.Items.Count > 0;
 			lblText.Text = found ? Resources.SelectDiskControl_CardFoundText : Resources.SelectDiskControl_CardNotFoundText;
 			cbDrives.Visible = found;
 			if (found)
 			{
 				cbDrives.SelectedIndex = 0;
+			}
+		}
+
+		private class DriveItem
+		{
+			public IDriveInfo Drive;
+
+			public override string ToString()
+			{
+				return string.Format("{0} ({1})", Drive.Name, Drive.VolumeLabel);
 			}
 		}
 	}
