@@ -22,11 +22,6 @@ namespace CardSetup.UI
 			Controls.Add(lblInfo);
 		}
 
-		public string Messages
-		{
-			get { return lblMessages.Text; }
-		}
-
 		public void ShowText(string text)
 		{
 			lblInfo.Text = string.Empty;
