@@ -19,7 +19,8 @@ namespace Mars.Common.Tools
         {
             fileName = file;
             segments.Clear();
-            segments.AddRange(Segments(File.ReadAllBytes(file), 0xE1));
+            int headerEnd;
+            segments.AddRange(Segments(File.ReadAllBytes(file), out headerEnd).Where(x => x[1] == 0xE1));
         }
 
         /// <summary>Writes the kept segments into the file after its APP0, in place of any APP1 it has now.</summary>
@@ -40,9 +41,10 @@ namespace Mars.Common.Tools
                     data = jpeg.ToArray();
                 }
             }
-            var app0 = Segments(data, 0xE0);
-            var others = Segments(data, -1);
-            int headerEnd = 2 + app0.Concat(others).Concat(Segments(data, 0xE1)).Sum(x => x.Length);
+            int headerEnd;
+            var header = Segments(data, out headerEnd);
+            var app0 = header.Where(x => x[1] == 0xE0);
+            var others = header.Where(x => x[1] != 0xE0 && x[1] != 0xE1);
             using (var output = new MemoryStream())
             {
                 output.Write(data, 0, 2);
@@ -56,26 +58,24 @@ namespace Mars.Common.Tools
         }
 
         /// <summary>
-        /// The marker segments between the start of image and the start of scan (FFDA) with this
-        /// marker, or with any marker but APP0 and APP1 when marker is -1.
+        /// The marker segments between the start of image and the start of scan (FFDA), each from
+        /// its FF and marker byte on; headerEnd is where they end.
         /// </summary>
-        static List<byte[]> Segments(byte[] data, int marker)
+        static List<byte[]> Segments(byte[] data, out int headerEnd)
         {
             var found = new List<byte[]>();
+            headerEnd = 2;
             if (data.Length < 4 || data[0] != 0xFF || data[1] != 0xD8)
             {
                 return found;
             }
-            for (int i = 2; i + 4 <= data.Length && data[i] == 0xFF && data[i + 1] != 0xDA; )
+            while (headerEnd + 4 <= data.Length && data[headerEnd] == 0xFF && data[headerEnd + 1] != 0xDA)
             {
-                int length = ((data[i + 2] << 8) | data[i + 3]) + 2;
-                if (data[i + 1] == marker || (marker == -1 && data[i + 1] != 0xE0 && data[i + 1] != 0xE1))
-                {
-                    var segment = new byte[length];
-                    System.Array.Copy(data, i, segment, 0, length);
-                    found.Add(segment);
-                }
-                i += length;
+                int length = ((data[headerEnd + 2] << 8) | data[headerEnd + 3]) + 2;
+                var segment = new byte[length];
+                System.Array.Copy(data, headerEnd, segment, 0, length);
+                found.Add(segment);
+                headerEnd += length;
             }
             return found;
         }

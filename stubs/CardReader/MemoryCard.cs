@@ -35,7 +35,7 @@ namespace CardReader
         }
 
         string PropertiesPath { get { return Path.Combine(folder, "card.txt"); } }
-        string BootSectorPath { get { return Path.Combine(folder, "bootsector.bin"); } }
+        internal string BootSectorPath { get { return Path.Combine(folder, "bootsector.bin"); } }
 
         public Dictionary<string, string> Load()
         {

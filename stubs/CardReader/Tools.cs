@@ -58,7 +58,7 @@ namespace CardReader
                     long size = long.Parse(line.Substring("create partition primary size=".Length)) * 1024 * 1024;
                     card.Set("size", Math.Min(size, long.Parse(card.Get("disksize"))).ToString());
                     Directory.CreateDirectory(card.RootDirectoryPath);
-                    File.WriteAllBytes(Path.Combine(card.Name, "bootsector.bin"), new byte[MemoryCard.SectorBytes]);
+                    File.WriteAllBytes(card.BootSectorPath, new byte[MemoryCard.SectorBytes]);
                     card.Set("filesystem", "RAW");
                 }
                 else
