@@ -33,6 +33,7 @@ namespace Tests.CardSetup
         Page Current { get { return Ui.Field<Page>(ApplicationController.Instance, "currentPage"); } }
         Button B(string name) { return Ui.Field<Button>(form, name); }
         bool Visible(string name) { return B(name).Parent.Visible; }
+        T PageField<T>(Page page, string name) { return Ui.Field<T>(Ui.Field<System.Collections.Generic.Dictionary<Page, IWizardPage>>(ApplicationController.Instance, "pages")[page], name); }
 
         /// <summary>Presses Next once it is enabled, and waits for the page.</summary>
         void Next(Page expected)
@@ -92,10 +93,36 @@ namespace Tests.CardSetup
             B("btnBack").PerformClick();
             Ui.WaitFor(() => Current == Page.AnalyzeCard);
             Next(Page.SelectRevision);
-            var firmwares = Ui.Field<ListBox>(Ui.Field<System.Collections.Generic.Dictionary<Page, IWizardPage>>(ApplicationController.Instance, "pages")[Page.SelectRevision], "lbFirmwares");
+            var firmwares = PageField<ListBox>(Page.SelectRevision, "lbFirmwares");
             firmwares.SelectedItem = firmwares.Items.Cast<Firmware>().First(f => f.BundleName == "SX40_100I");
+            Assert.Contains("Experimental", PageField<Label>(Page.SelectRevision, "lblError").Text);
             Next(Page.ReadyToStart);
             Assert.True(Formatter.Current.IsCameraOverridden);
+        }
+
+        [Fact]
+        public void AnalysisWarnsOfASmallerVolumeOnlyWhenOneIsMadeAndStopsOnADetectedUnsupportedCamera()
+        {
+            Formatter.Current = null;
+            Start(CardWithPhoto("Canon PowerShot SX40 IS", 0x01000900, 8 * Cards.GiB),
+                CardWithPhoto("Canon PowerShot A1400", 0x01000200, 8 * Cards.GiB),
+                CardWithPhoto("Canon PowerShot A1400", 0x01000900));
+            Next(Page.MakeShoot);
+            Next(Page.AnalyzeCard);
+            var drives = Ui.Field<ComboBox>(PageField<SelectDiskControl>(Page.AnalyzeCard, "selectDisk"), "cbDrives");
+            var messages = Ui.Field<Label>(PageField<CardInfoControl>(Page.AnalyzeCard, "cardInfo"), "lblMessages");
+            var large = global::CardSetup.Properties.Resources.CardInfoControl_LargeDriveWarning;
+            for (int i = 0; i < 3; i++)
+            {
+                if (i > 0)
+                    drives.SelectedIndex = i;
+                Ui.WaitFor(() => Formatter.Current != null);
+                Ui.Pump(100);
+                Assert.Equal(i == 1, messages.Text.Contains(large));
+                Assert.Equal(i < 2, B("btnNext").Enabled);
+                Formatter.Current = null;
+            }
+            Assert.True(Visible("btnDump"));
         }
 
         [Fact]

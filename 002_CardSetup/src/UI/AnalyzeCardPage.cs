@@ -71,7 +71,7 @@ namespace CardSetup.UI
 		public override Page OnBeforeLeave()
 		{
 			Formatter formatter = Formatter.Current;
-			return !formatter.IsCameraDetected || !formatter.IsFirmwareSupported ? Page.SelectRevision : Page.ReadyToStart;
+			return !formatter.IsCameraDetected ? Page.SelectRevision : Page.ReadyToStart;
 		}
 	}
 }

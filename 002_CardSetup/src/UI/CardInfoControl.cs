@@ -54,6 +54,8 @@ namespace CardSetup.UI
 			{
 				messages.Add(Resources.CardInfoControl_CameraIsNotSupportedOrNotDetected);
 				messages.Add(Resources.CardInfoControl_PromptForDumpCard);
+				// Formatter takes a hand-picked model only when detection failed.
+				ready = !formatter.IsCameraDetected;
 			}
 			if (!formatter.IsCardWriteable)
 			{
@@ -65,7 +67,7 @@ namespace CardSetup.UI
 				messages.Add(Resources.CardInfoControl_NotEnoughSizeWarning);
 				ready = false;
 			}
-			if (formatter.DriveSizeCheckResult == Formatter.SizeCheckResult.Large)
+			if (formatter.DriveSizeCheckResult == Formatter.SizeCheckResult.Large && formatter.CreateVolume)
 			{
 				messages.Add(Resources.CardInfoControl_LargeDriveWarning);
 			}

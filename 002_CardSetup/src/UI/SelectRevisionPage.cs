@@ -43,7 +43,7 @@ namespace CardSetup.UI
 			try
 			{
 				Formatter.Current.OverrideCameraModel(firmware.Model, firmware.Revision);
-				lblError.Text = string.Empty;
+				lblError.Text = Formatter.Current.GetWarning();
 				RaiseDone(true);
 			}
 			catch (ApplicationException ex)

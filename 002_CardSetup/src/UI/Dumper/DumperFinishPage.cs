@@ -13,6 +13,7 @@ namespace CardSetup.UI.Dumper
 		{
 			bool failed = ApplyChangesPageBase.LastError != null;
 			Title = failed ? Resources.WritingDonePage_Error_PageTitle : Resources.DumperFinishPage_PageTitle;
+			Description = failed ? Resources.WritingDonePage_Error_PageDescription : Resources.DumperFinishPage_PageDescription;
 			lblText.Text = failed ? ApplyChangesPageBase.LastError.Message : string.Empty;
 		}
 
