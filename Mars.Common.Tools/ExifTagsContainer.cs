@@ -14,26 +14,32 @@ namespace Mars.Common.Tools
     {
         string fileName;
         readonly List<byte[]> segments = new List<byte[]>();
+        bool wasJpeg;
 
         public void LoadTags(string file)
         {
             fileName = file;
             segments.Clear();
+            var data = File.ReadAllBytes(file);
+            wasJpeg = IsJpeg(data);
             int headerEnd;
-            segments.AddRange(Segments(File.ReadAllBytes(file), out headerEnd).Where(x => x[1] == 0xE1));
+            segments.AddRange(Segments(data, out headerEnd).Where(x => x[1] == 0xE1));
         }
 
-        /// <summary>Writes the kept segments into the file after its APP0, in place of any APP1 it has now.</summary>
+        /// <summary>
+        /// Writes the kept segments into the file after its APP0, in place of any APP1 it has now.
+        /// A file that was a JPEG when it was loaded and was rewritten in another format becomes a
+        /// JPEG again, with or without kept segments.
+        /// </summary>
         public void RestoreTags()
         {
-            if (fileName == null || segments.Count == 0)
+            if (fileName == null || !wasJpeg)
             {
                 return;
             }
             var data = File.ReadAllBytes(fileName);
-            if (data.Length < 4 || data[0] != 0xFF || data[1] != 0xD8)
+            if (!IsJpeg(data))
             {
-                // The tags belong to a JPEG: a file rewritten in another format becomes a JPEG again.
                 using (var image = new Bitmap(new MemoryStream(data)))
                 using (var jpeg = new MemoryStream())
                 {
@@ -57,6 +63,11 @@ namespace Mars.Common.Tools
             }
         }
 
+        static bool IsJpeg(byte[] data)
+        {
+            return data.Length >= 4 && data[0] == 0xFF && data[1] == 0xD8;
+        }
+
         /// <summary>
         /// The marker segments between the start of image and the start of scan (FFDA), each from
         /// its FF and marker byte on; headerEnd is where they end.
@@ -65,7 +76,7 @@ namespace Mars.Common.Tools
         {
             var found = new List<byte[]>();
             headerEnd = 2;
-            if (data.Length < 4 || data[0] != 0xFF || data[1] != 0xD8)
+            if (!IsJpeg(data))
             {
                 return found;
             }

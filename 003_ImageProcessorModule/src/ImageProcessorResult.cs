@@ -5,7 +5,7 @@ namespace ImageProcessorModule
 		Save,
 		FaceNotFound,
 		FrameNotFit,
-		/// <summary>The user left the picture as it was with the dialog's Skip.</summary>
+		/// <summary>The user closed the dialog with Skip; the picture is rewritten as after OK, and the result tells the caller so.</summary>
 		Skip
 	}
 }

@@ -95,7 +95,10 @@ namespace Tests.ImageProcessorModule
             Assert.Equal(ImageProcessorResult.FaceNotFound, ImageProcessor.InstantProcessImage(file, ImageProcessorMode.SemiAuto, false));
             Assert.True(shown);
             using (var crop = new Bitmap(file))
+            {
                 Assert.Equal(new Size(120, 160), crop.Size);
+                Assert.Equal(ImageFormat.Jpeg.Guid, crop.RawFormat.Guid);
+            }
         }
 
         [Fact]
