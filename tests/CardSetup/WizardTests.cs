@@ -117,7 +117,6 @@ namespace Tests.CardSetup
                 if (i > 0)
                     drives.SelectedIndex = i;
                 Ui.WaitFor(() => Formatter.Current != null);
-                Ui.Pump(100);
                 Assert.Equal(i == 1, messages.Text.Contains(large));
                 Assert.Equal(i < 2, B("btnNext").Enabled);
                 Formatter.Current = null;
