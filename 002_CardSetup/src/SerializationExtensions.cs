@@ -56,6 +56,12 @@ namespace CardSetup
 			var revision = reader.ReadInt32();
 			var build = reader.ReadInt32();
 
+			// An undefined Build or Revision is written as -1, which the four-part constructor
+			// refuses.
+			if (build < 0)
+				return new Version(major, minor);
+			if (revision < 0)
+				return new Version(major, minor, build);
 			return new Version(major, minor, build, revision);
 		}
 	}	

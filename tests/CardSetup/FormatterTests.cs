@@ -274,6 +274,14 @@ namespace Tests.CardSetup
             Assert.Equal(file, read);
             Assert.Equal(file.CreationTime, read.CreationTime);
             Assert.Equal(DateTimeKind.Utc, read.CreationTime.Kind);
+
+            foreach (var version in new[] { new Version(1, 2), new Version(1, 2, 3) })
+            {
+                var versionStream = new MemoryStream();
+                new BinaryWriter(versionStream).Write(version);
+                versionStream.Position = 0;
+                Assert.Equal(version, new BinaryReader(versionStream).ReadVersion());
+            }
         }
     }
 }

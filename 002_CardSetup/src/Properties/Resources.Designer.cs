@@ -330,6 +330,12 @@ namespace CardSetup.Properties {
             }
         }
         
+        internal static string Exceptions_CantWriteScriptMark {
+            get {
+                return ResourceManager.GetString("Exceptions_CantWriteScriptMark", resourceCulture);
+            }
+        }
+        
         internal static string Exceptions_DirectoryNotFound {
             get {
                 return ResourceManager.GetString("Exceptions_DirectoryNotFound", resourceCulture);

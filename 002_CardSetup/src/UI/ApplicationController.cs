@@ -171,11 +171,13 @@ namespace CardSetup.UI
 
 		private static void ShowText(IEnumerable<string> lines, string title = null)
 		{
-			var form = new TextViewForm();
-			// A null title keeps the form's default caption.
-			form.Text = title ?? form.Text;
-			form.SetLines(lines);
-			form.ShowDialog();
+			using (var form = new TextViewForm())
+			{
+				// A null title keeps the form's default caption.
+				form.Text = title ?? form.Text;
+				form.SetLines(lines);
+				form.ShowDialog();
+			}
 		}
 
 		private void CreatePages()

@@ -66,7 +66,7 @@ namespace CardSetup.Utils
 			// The expected size is passed before the actual one, matching the placeholder order in
 			// the resource text.
 			string text = String.Format(Resources.Exceptions_BufferLengthIsOutOfRange, expectedSize, actualSize);
-			return new ArgumentOutOfRangeException(text);
+			return new ArgumentOutOfRangeException("buffer", text);
 		}
 
 		public static Exception DriveHasNoEnoughSpace(string driveName)
@@ -95,7 +95,7 @@ namespace CardSetup.Utils
 
 		public static Exception CantWriteScriptMark(string driveName)
 		{
-			string text = String.Format(Resources.Exceptions_CantSetDriveAsBootable, driveName);
+			string text = String.Format(Resources.Exceptions_CantWriteScriptMark, driveName);
 			return new ApplicationException(text);
 		}
 	}
