@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 
@@ -14,39 +12,26 @@ namespace Mars.Common.Tools
     {
         string fileName;
         readonly List<byte[]> segments = new List<byte[]>();
-        bool wasJpeg;
 
         public void LoadTags(string file)
         {
             fileName = file;
             segments.Clear();
-            var data = File.ReadAllBytes(file);
-            wasJpeg = IsJpeg(data);
             int headerEnd;
-            segments.AddRange(Segments(data, out headerEnd).Where(x => x[1] == 0xE1));
+            segments.AddRange(Segments(File.ReadAllBytes(file), out headerEnd).Where(x => x[1] == 0xE1));
         }
 
         /// <summary>
         /// Writes the kept segments into the file after its APP0, in place of any APP1 it has now.
-        /// A file that was a JPEG when it was loaded and was rewritten in another format becomes a
-        /// JPEG again, with or without kept segments.
+        /// The file must still be a JPEG.
         /// </summary>
         public void RestoreTags()
         {
-            if (fileName == null || !wasJpeg)
+            if (fileName == null || segments.Count == 0)
             {
                 return;
             }
             var data = File.ReadAllBytes(fileName);
-            if (!IsJpeg(data))
-            {
-                using (var image = new Bitmap(new MemoryStream(data)))
-                using (var jpeg = new MemoryStream())
-                {
-                    image.Save(jpeg, ImageFormat.Jpeg);
-                    data = jpeg.ToArray();
-                }
-            }
             int headerEnd;
             var header = Segments(data, out headerEnd);
             var app0 = header.Where(x => x[1] == 0xE0);

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
 using Emgu.CV;
 using Emgu.CV.Structure;
 using Emgu.CV.CvEnum;
@@ -23,6 +24,7 @@ namespace ImageProcessorModule
 		Rectangle faceRectangle = Rectangle.Empty;
 		List<Rectangle> faces;
 		readonly string imageName;
+		ImageFormat imageFormat;
 		private bool notFit = false;
 
 		public static FaceDetectorConfiguration GlobalFaceDetectionConf = new FaceDetectorConfiguration();
@@ -40,6 +42,7 @@ namespace ImageProcessorModule
 			imageName = imageFileName;
 			using (var bitmap = new Bitmap(imageFileName))
 			{
+				imageFormat = bitmap.RawFormat;
 				Initialize(bitmap);
 			}
 			PreserveTags();
@@ -70,6 +73,7 @@ namespace ImageProcessorModule
 			if (realImage.Width > MaxImageWidth)
 			{
 				var ratio = (float)MaxImageWidth / realImage.Width;
+				resizedImage.Dispose();
 				resizedImage = realImage.Resize(ratio, INTER.CV_INTER_LINEAR);
 				resized = true;
 			}
@@ -80,8 +84,8 @@ namespace ImageProcessorModule
 			}
 			else
 			{
-				// Without a resize, the preview shares the same image object as realImage, so it
-				// must not be disposed separately.
+				// Without a resize, the preview shares the same image object as realImage, so
+				// Dispose does not dispose it separately.
 				previewImage = realImage;
 			}
 			faces = FindFaces(resizedImage);
@@ -175,6 +179,8 @@ namespace ImageProcessorModule
 		{
 			if (realImage != null)
 				realImage.Dispose();
+			if (previewImage != null && previewImage != realImage)
+				previewImage.Dispose();
 			if (sharpedImage != null)
 				sharpedImage.Dispose();
 		}
@@ -218,17 +224,19 @@ namespace ImageProcessorModule
 
 		public Bitmap CloneProcessedImage()
 		{
-			var img = ProcessedImage;
-			if (img == null)
+			using (var img = ProcessedImage)
 			{
-				return null;
+				if (img == null)
+				{
+					return null;
+				}
+				var bitmap = img.Bitmap;
+				if (bitmap == null)
+				{
+					return null;
+				}
+				return (Bitmap)bitmap.Clone();
 			}
-			var bitmap = img.Bitmap;
-			if (bitmap == null)
-			{
-				return null;
-			}
-			return (Bitmap)bitmap.Clone();
 		}
 
 		public Image<Bgr, byte> PreviewImage
@@ -340,7 +348,10 @@ namespace ImageProcessorModule
 			{
 				if (Brightness != 0 || Contrast != 0) CvInvoke.cvLUT(newImage.Ptr, newImage.Ptr, matrixLutBrAndCont.Ptr);
 			}
-			newImage = ApplyResizing(newImage, preview);
+			var resizedImage = ApplyResizing(newImage, preview);
+			if (resizedImage != newImage)
+				newImage.Dispose();
+			newImage = resizedImage;
 			DrawRoundCorner(newImage);
 			return newImage;
 
@@ -372,21 +383,27 @@ namespace ImageProcessorModule
 				return;
 			int width = img.Bitmap.Width;
 			int heigth = img.Bitmap.Height;
-			Bitmap bitmap = new Bitmap(img.Bitmap);
-			System.Drawing.Graphics g = Graphics.FromImage(img.Bitmap);
-			// RoundedCornerRad is a percentage of a quarter of the shorter side. Example: 400x300
-			// at 50 gives radius (int)(75*0.5)=37.
-			float percent = (float)RoundedCornerRad / 100.0f;
-			float maxSizeOfRound = img.Bitmap.Width / 4f;
-			if (img.Bitmap.Width > img.Bitmap.Height)
-				maxSizeOfRound = img.Bitmap.Height / 4f;
-			int radius = (int)(maxSizeOfRound * percent);
-			System.Drawing.Drawing2D.GraphicsPath path = CreateRoundRect(0, 0, width, heigth, radius);
-			// The whole image is filled with the background colour, then the saved copy is redrawn
-			// clipped to the rounded path, so only the corners keep the background.
-			g.FillRectangle(new SolidBrush(RoundedCornerBackground), 0, 0, width, heigth);
-			g.Clip = new Region(path);
-			g.DrawImage(bitmap, 0, 0);
+			using (Bitmap bitmap = new Bitmap(img.Bitmap))
+			using (System.Drawing.Graphics g = Graphics.FromImage(img.Bitmap))
+			{
+				// RoundedCornerRad is a percentage of a quarter of the shorter side. Example: 400x300
+				// at 50 gives radius (int)(75*0.5)=37.
+				float percent = (float)RoundedCornerRad / 100.0f;
+				float maxSizeOfRound = img.Bitmap.Width / 4f;
+				if (img.Bitmap.Width > img.Bitmap.Height)
+					maxSizeOfRound = img.Bitmap.Height / 4f;
+				int radius = (int)(maxSizeOfRound * percent);
+				using (System.Drawing.Drawing2D.GraphicsPath path = CreateRoundRect(0, 0, width, heigth, radius))
+				using (var brush = new SolidBrush(RoundedCornerBackground))
+				using (var region = new Region(path))
+				{
+					// The whole image is filled with the background colour, then the saved copy is
+					// redrawn clipped to the rounded path, so only the corners keep the background.
+					g.FillRectangle(brush, 0, 0, width, heigth);
+					g.Clip = region;
+					g.DrawImage(bitmap, 0, 0);
+				}
+			}
 		}
 
 		/// <summary>
@@ -581,13 +598,16 @@ namespace ImageProcessorModule
 
 			int minSize = (int)(image.Height * GlobalFaceDetectionConf.MinSize);
 
-			var haarCascade = new HaarCascade(cascadeFilePath);
-			var faceDetected = image.DetectHaarCascade(
-				haarCascade,
-				GlobalFaceDetectionConf.ScaleFactor,
-				GlobalFaceDetectionConf.MinNeighbors,
-				HAAR_DETECTION_TYPE.DO_CANNY_PRUNING,
-				new Size(minSize, minSize));
+			MCvAvgComp[][] faceDetected;
+			using (var haarCascade = new HaarCascade(cascadeFilePath))
+			{
+				faceDetected = image.DetectHaarCascade(
+					haarCascade,
+					GlobalFaceDetectionConf.ScaleFactor,
+					GlobalFaceDetectionConf.MinNeighbors,
+					HAAR_DETECTION_TYPE.DO_CANNY_PRUNING,
+					new Size(minSize, minSize));
+			}
 
 			var faceRectData = new List<Rectangle>();
 
@@ -659,10 +679,11 @@ namespace ImageProcessorModule
 			// captured at load time is written back to it.
 			File.Delete(imageName);
 			// The bitmap is copied before saving so that the returned image buffer is not tied to
-			// the file.
-			using (var newBitmap = new Bitmap(ProcessedImage.Bitmap))
+			// the file. It is saved in the format the file had, so the metadata can go back in.
+			using (var processedImage = ProcessedImage)
+			using (var newBitmap = new Bitmap(processedImage.Bitmap))
 			{
-				newBitmap.Save(imageName);
+				newBitmap.Save(imageName, imageFormat);
 			}
 			RestoreTags();
 		}
