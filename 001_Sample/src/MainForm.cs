@@ -38,11 +38,15 @@ namespace Sample
                 if (ex.Result == PSResult.OtherInstanceAlreadyRunning)
                 {
                     MessageBox.Show("PS SDK Already Running");
-                    // Close is deferred to Shown because closing from inside the constructor,
-                    // before the form is displayed, is not possible; the form appears and then
-                    // closes at once.
-                    this.Shown += (sender, e) => Close();
                 }
+                else
+                {
+                    MessageBox.Show(ex.Message);
+                }
+                // Without a camera manager the form can do nothing. Close is deferred to Shown
+                // because closing from inside the constructor, before the form is displayed, is
+                // not possible; the form appears and then closes at once.
+                this.Shown += (sender, e) => Close();
             }
         }
 
@@ -80,6 +84,8 @@ namespace Sample
 
             session.Close();
             session = null;
+            isVideo = false;
+            btnVideo.Text = "Start video";
 
             pbPreview.Image = null;
 
@@ -185,10 +191,13 @@ namespace Sample
             ShowMsg("ZoomChanged event" + Environment.NewLine);
 
             // The lambda reads session when it runs, which may be after a disconnect has set it to
-            // null.
+            // null; then there is nothing to show.
             this.BeginInvoke(new MethodInvoker(() =>
             {
-                tbZoom.Value = session.Property.Zoom;
+                if (session != null)
+                {
+                    tbZoom.Value = session.Property.Zoom;
+                }
             }));
         }
 
@@ -198,7 +207,10 @@ namespace Sample
 
             this.BeginInvoke(new MethodInvoker(() =>
             {
-                ShowFocusVal();
+                if (session != null)
+                {
+                    ShowFocusVal();
+                }
             }));
         }
 
@@ -209,10 +221,10 @@ namespace Sample
 
             this.BeginInvoke(new MethodInvoker(() =>
             {
-                // The comparison assumes an item is selected in cbPropName.
+                // Nothing is selected once a disconnect has cleared the lists.
                 var selProp = cbPropName.SelectedItem as Property;
 
-                if (selProp.Prop == prop)
+                if (selProp != null && selProp.Prop == prop)
                 {
                     RealizePropertyValueList();
                 }
@@ -258,7 +270,12 @@ namespace Sample
                 {
                     if (session != null)
                     {
+                        var oldFrame = pbPreview.Image;
                         pbPreview.Image = session.GetPreviewFrame();
+                        if (oldFrame != null)
+                        {
+                            oldFrame.Dispose();
+                        }
                     }
                 }
                 catch (PSException)
@@ -281,7 +298,8 @@ namespace Sample
                 dlg.Filter = "jpg files (*.jpg)|*.jpg|All files (*.*)|*.*";
                 dlg.RestoreDirectory = true;
 
-                if (dlg.ShowDialog() == DialogResult.OK)
+                // The session may have been closed while the dialog was open.
+                if (dlg.ShowDialog() == DialogResult.OK && session != null)
                 {
                     session.DownloadFileToAsync(fileInfo.id, dlg.FileName, true, () =>
                     {
@@ -363,15 +381,16 @@ namespace Sample
                 return;
             }
 
-            // "Inf" maps back to -1; any other text goes through int.Parse, which throws on empty
-            // text or a number out of int range.
+            // "Inf" maps back to -1; empty text or a number out of int range sets nothing, and
+            // ShowFocusVal puts the current value back.
+            int focus;
             if (tbFocus.Text == "Inf")
             {
                 session.Property.Focus = -1;
             }
-            else
+            else if (int.TryParse(tbFocus.Text, out focus))
             {
-                session.Property.Focus = int.Parse(tbFocus.Text);
+                session.Property.Focus = focus;
             }
 
             ShowFocusVal();
@@ -548,7 +567,7 @@ namespace Sample
                 dlg.Filter = "mov files (*.mov)|*.mov|All files (*.*)|*.*";
                 dlg.RestoreDirectory = true;
 
-                if (dlg.ShowDialog() == DialogResult.OK)
+                if (dlg.ShowDialog() == DialogResult.OK && session != null)
                 {
                     session.DownloadFileTo(fileInfo.id, dlg.FileName, true);
                 }

@@ -138,6 +138,14 @@ namespace Tests.Sample
             Click("btnSetFocus");
             Assert.Equal(-1, session.Property.Focus);
             Ui.WaitFor(() => Log.Contains("FocusChanged event"));
+
+            foreach (var text in new[] { "", "99999999999" })
+            {
+                focusText.Text = text;
+                Click("btnSetFocus");
+                Assert.Equal(-1, session.Property.Focus);
+                Assert.Equal("Inf", focusText.Text);
+            }
         }
 
         [Fact]
