@@ -24,7 +24,7 @@ namespace ImageProcessorModule
 		Rectangle faceRectangle = Rectangle.Empty;
 		List<Rectangle> faces;
 		readonly string imageName;
-		ImageFormat imageFormat;
+		readonly ImageFormat imageFormat;
 		private bool notFit = false;
 
 		public static FaceDetectorConfiguration GlobalFaceDetectionConf = new FaceDetectorConfiguration();
