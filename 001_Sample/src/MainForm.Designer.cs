@@ -248,7 +248,7 @@ namespace Sample
             this.btnFocusShiftP1.Tag = "+1";
             this.btnFocusShiftP1.Text = "+1";
             this.btnFocusShiftP1.UseVisualStyleBackColor = true;
-            this.btnFocusShiftP1.Click += new System.EventHandler(this.btnFosucShift_Click);
+            this.btnFocusShiftP1.Click += new System.EventHandler(this.btnFocusShift_Click);
             // 
             // btnFocusShiftP5
             // 
@@ -260,7 +260,7 @@ namespace Sample
             this.btnFocusShiftP5.Tag = "+5";
             this.btnFocusShiftP5.Text = "+5";
             this.btnFocusShiftP5.UseVisualStyleBackColor = true;
-            this.btnFocusShiftP5.Click += new System.EventHandler(this.btnFosucShift_Click);
+            this.btnFocusShiftP5.Click += new System.EventHandler(this.btnFocusShift_Click);
             // 
             // btnFocusShiftM1
             // 
@@ -272,7 +272,7 @@ namespace Sample
             this.btnFocusShiftM1.Tag = "-1";
             this.btnFocusShiftM1.Text = "-1";
             this.btnFocusShiftM1.UseVisualStyleBackColor = true;
-            this.btnFocusShiftM1.Click += new System.EventHandler(this.btnFosucShift_Click);
+            this.btnFocusShiftM1.Click += new System.EventHandler(this.btnFocusShift_Click);
             // 
             // btnFocusShiftM5
             // 
@@ -284,7 +284,7 @@ namespace Sample
             this.btnFocusShiftM5.Tag = "-5";
             this.btnFocusShiftM5.Text = "-5";
             this.btnFocusShiftM5.UseVisualStyleBackColor = true;
-            this.btnFocusShiftM5.Click += new System.EventHandler(this.btnFosucShift_Click);
+            this.btnFocusShiftM5.Click += new System.EventHandler(this.btnFocusShift_Click);
             // 
             // btnVideo
             // 

@@ -524,7 +524,7 @@ namespace Sample
             e.Handled = !char.IsDigit(e.KeyChar) && !char.IsControl(e.KeyChar);
         }
 
-        private void btnFosucShift_Click(object sender, EventArgs e)
+        private void btnFocusShift_Click(object sender, EventArgs e)
         {
             // Tag holds the signed step text ("+1", "-5" and so on), which int.Parse accepts with
             // its sign.

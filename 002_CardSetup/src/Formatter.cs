@@ -11,7 +11,7 @@ using NLog;
 namespace CardSetup
 {
 	/// <summary>
-	/// Analyses a card and then formats it and writes files to it. AnalizeCard must run first,
+	/// Analyses a card and then formats it and writes files to it. AnalyzeCard must run first,
 	/// because FormatDrive, the upload methods and the bootable mark all read the results it sets.
 	/// </summary>
 	public class Formatter
@@ -90,7 +90,7 @@ namespace CardSetup
 		public bool IsPSmodBootable { get; private set; }
 
 		/// <summary>
-		/// Set by AnalizeFirmware and then again by GetBootableMarkOffset, which runs later and so
+		/// Set by AnalyzeFirmware and then again by GetBootableMarkOffset, which runs later and so
 		/// decides the final value.
 		/// </summary>
 		internal int PSmodBootableMarkOffset;
@@ -148,7 +148,7 @@ namespace CardSetup
 		/// The bootable mark is read only after its offset is chosen. Any failure is logged and
 		/// rethrown.
 		/// </summary>
-		public void AnalizeCard()
+		public void AnalyzeCard()
 		{
 			logger.Info("Card analizing started");
 
@@ -161,7 +161,7 @@ namespace CardSetup
 				CheckSectorSize();
 
 				ApplyFirmwareAndDriveInfo();
-				GetIsPSmodBootalbe();
+				GetIsPSmodBootable();
 				GetDriveHasExtraFiles();
 			}
 			catch (Exception e)
@@ -174,12 +174,12 @@ namespace CardSetup
 		}
 
 		/// <summary>
-		/// AnalizeFirmware sets IsFirmwareSupported, which the getters below test. The file system
+		/// AnalyzeFirmware sets IsFirmwareSupported, which the getters below test. The file system
 		/// must be chosen before the cluster size and the mark offset, since both depend on it.
 		/// </summary>
 		private void ApplyFirmwareAndDriveInfo()
 		{
-			AnalizeFirmware();
+			AnalyzeFirmware();
 
 			GetFormatFileSystem();
 			GetFormatClusterSize();
@@ -191,7 +191,7 @@ namespace CardSetup
 		/// Reads the mark at the offset for the planned file system, which may differ from the one
 		/// currently on the card.
 		/// </summary>
-		private void GetIsPSmodBootalbe()
+		private void GetIsPSmodBootable()
 		{
 			BootSectorReaderWriter bsrw = new BootSectorReaderWriter(this.driveInfo, this.PSmodBootableMarkOffset, Formatter.Bootdisk);
 			this.IsPSmodBootable = bsrw.IsValueExists();
@@ -398,7 +398,7 @@ namespace CardSetup
 			return jpegPath;
 		}
 
-		private void AnalizeFirmware()
+		private void AnalyzeFirmware()
 		{
 			this.IsFirmwareSupported = firmwareManager.IsFirmwareSupported(this.CameraModel, this.FirmwareRevision);
 			if (this.IsFirmwareSupported)

@@ -382,7 +382,7 @@ namespace ImageProcessorModule
 			if (FrameEffect != 1)
 				return;
 			int width = img.Bitmap.Width;
-			int heigth = img.Bitmap.Height;
+			int height = img.Bitmap.Height;
 			using (Bitmap bitmap = new Bitmap(img.Bitmap))
 			using (System.Drawing.Graphics g = Graphics.FromImage(img.Bitmap))
 			{
@@ -393,13 +393,13 @@ namespace ImageProcessorModule
 				if (img.Bitmap.Width > img.Bitmap.Height)
 					maxSizeOfRound = img.Bitmap.Height / 4f;
 				int radius = (int)(maxSizeOfRound * percent);
-				using (System.Drawing.Drawing2D.GraphicsPath path = CreateRoundRect(0, 0, width, heigth, radius))
+				using (System.Drawing.Drawing2D.GraphicsPath path = CreateRoundRect(0, 0, width, height, radius))
 				using (var brush = new SolidBrush(RoundedCornerBackground))
 				using (var region = new Region(path))
 				{
 					// The whole image is filled with the background colour, then the saved copy is
 					// redrawn clipped to the rounded path, so only the corners keep the background.
-					g.FillRectangle(brush, 0, 0, width, heigth);
+					g.FillRectangle(brush, 0, 0, width, height);
 					g.Clip = region;
 					g.DrawImage(bitmap, 0, 0);
 				}

@@ -24,14 +24,14 @@ namespace Tests.CardSetup
         }
 
         [Fact]
-        public void AnalizeCardReadsTheCameraAndPlansTheFormat()
+        public void AnalyzeCardReadsTheCameraAndPlansTheFormat()
         {
             var card = cards.Card(2 * Cards.GiB);
             Cards.Photo(card, "DCIM/100CANON/IMG_0001.JPG", "Canon PowerShot SX40 IS", 0x01000400);
             Cards.Photo(card, "DCIM/100CANON/IMG_0002.JPG", A1400, 0x01000200);
             File.SetCreationTime(card.GetPathOnDrive("DCIM/100CANON/IMG_0001.JPG"), DateTime.Now.AddDays(-1));
             var f = Cards.Formatter(card);
-            f.AnalizeCard();
+            f.AnalyzeCard();
 
             Assert.True(f.IsJpegFound);
             Assert.True(f.IsCameraDetected);
@@ -54,7 +54,7 @@ namespace Tests.CardSetup
             var card = cards.Card();
             File.WriteAllText(card.GetPathOnDrive("MVI_0001.AVI"), "clip");
             var f = Cards.Formatter(card);
-            f.AnalizeCard();
+            f.AnalyzeCard();
             Assert.False(f.IsJpegFound);
             Assert.False(f.IsCameraDetected);
             Assert.False(f.IsFirmwareSupported);
@@ -68,13 +68,13 @@ namespace Tests.CardSetup
             var card = cards.Card(8 * Cards.GiB);
             Cards.Photo(card, "IMG_0001.JPG", "Canon PowerShot X1", 0x01000100);
             var f = Cards.Formatter(card);
-            f.AnalizeCard();
+            f.AnalyzeCard();
             Assert.True(f.IsCameraDetected);
             Assert.False(f.IsFirmwareSupported);
             Assert.Throws<ApplicationException>(() => f.OverrideCameraModel(A1400, "1.00 rev 2.00"));
 
             File.Delete(card.GetPathOnDrive("IMG_0001.JPG"));
-            f.AnalizeCard();
+            f.AnalyzeCard();
             var choice = f.Firmwares.First(fw => fw.BundleName == "A1400_100B");
             f.OverrideCameraModel(choice.Model, choice.Revision);
             Assert.True(f.IsCameraOverridden);
@@ -89,7 +89,7 @@ namespace Tests.CardSetup
         {
             var card = cards.Card();
             card.Set("ready", "false");
-            var e = Assert.Throws<ApplicationException>(() => Cards.Formatter(card).AnalizeCard());
+            var e = Assert.Throws<ApplicationException>(() => Cards.Formatter(card).AnalyzeCard());
             Assert.Contains(card.Name, e.Message);
         }
 
@@ -99,7 +99,7 @@ namespace Tests.CardSetup
             var card = cards.Card(2 * Cards.GiB, Formatter.CanonDc);
             Cards.Photo(card, "IMG_0001.JPG", A1400, 0x01000200);
             var f = Cards.Formatter(card);
-            f.AnalizeCard();
+            f.AnalyzeCard();
             f.FormatDrive();
             Assert.Equal("FAT16", card.FileSystem);
             Assert.Equal(Formatter.CanonDc, card.VolumeLabel);
@@ -117,7 +117,7 @@ namespace Tests.CardSetup
             var card = cards.Card(8 * Cards.GiB, "BIG");
             Cards.Photo(card, "IMG_0001.JPG", A1400, 0x01000200);
             var f = Cards.Formatter(card);
-            f.AnalizeCard();
+            f.AnalyzeCard();
             Assert.True(f.CreateVolume);
             f.FormatDrive();
             Assert.Equal(4095 * Cards.MiB, card.TotalSize);
@@ -133,7 +133,7 @@ namespace Tests.CardSetup
             var card = cards.Card();
             card.Set("locked", "true");
             var f = Cards.Formatter(card);
-            f.AnalizeCard();
+            f.AnalyzeCard();
             Assert.False(f.IsCardWriteable);
             Assert.Throws<ApplicationException>(() => f.FormatDrive());
             Assert.Throws<ApplicationException>(() => f.SetPSmodBootable());
@@ -145,7 +145,7 @@ namespace Tests.CardSetup
             var card = cards.Card();
             Cards.Photo(card, "IMG_0001.JPG", A1400, 0x01000200);
             var f = Cards.Formatter(card);
-            f.AnalizeCard();
+            f.AnalyzeCard();
             int progress = 0;
             f.ExtractProgress += (s, e) => progress++;
             f.FormatDrive();
@@ -171,7 +171,7 @@ namespace Tests.CardSetup
 
             Cards.Photo(card, "IMG_0002.JPG", A1400, 0x01000200);
             var again = Cards.Formatter(card);
-            again.AnalizeCard();
+            again.AnalyzeCard();
             Assert.True(again.IsPSmodBootable);
 
             Assert.False(f.IsSuccessFileExists());
@@ -187,7 +187,7 @@ namespace Tests.CardSetup
             var card = cards.Card();
             Cards.Photo(card, "IMG_0001.JPG", "Canon PowerShot X1", 0x01000100);
             var f = Cards.Formatter(card);
-            f.AnalizeCard();
+            f.AnalyzeCard();
             Assert.ThrowsAny<Exception>(() => f.UploadBundle());
         }
 
@@ -217,7 +217,7 @@ namespace Tests.CardSetup
             {
                 var card = cards.Card(c.Item1);
                 var f = Cards.Formatter(card);
-                f.AnalizeCard();
+                f.AnalyzeCard();
                 var fw = f.Firmwares.First(x => x.BundleName == c.Item3);
                 f.OverrideCameraModel(fw.Model, fw.Revision);
                 Assert.Equal(c.Item2, f.DriveSizeCheckResult);
@@ -233,7 +233,7 @@ namespace Tests.CardSetup
             var card = cards.Card(8 * Cards.GiB);
             Cards.Photo(card, "IMG_0001.JPG", "Canon PowerShot SX40 IS", 0x01000400);
             var f = Cards.Formatter(card);
-            f.AnalizeCard();
+            f.AnalyzeCard();
             Assert.Equal(Formatter.FAT16, f.FormatFileSystem);
             Assert.Equal("16K", f.FormatClusterSize);
             Assert.True(f.CreateVolume);

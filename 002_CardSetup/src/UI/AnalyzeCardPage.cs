@@ -50,7 +50,7 @@ namespace CardSetup.UI
 			int current = ++analysis;
 			cardInfo.ShowText(Resources.AnalyzeCardPage_CardAnalizationInProgress);
 			var formatter = new Formatter(drive, ExifTool, new FirmwareManager());
-			Task.Run(() => formatter.AnalizeCard()).ContinueWith(task => BeginInvoke(new MethodInvoker(() =>
+			Task.Run(() => formatter.AnalyzeCard()).ContinueWith(task => BeginInvoke(new MethodInvoker(() =>
 			{
 				// A later choice of card makes this result stale.
 				if (current != analysis)
