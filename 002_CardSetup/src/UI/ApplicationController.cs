@@ -231,14 +231,14 @@ namespace CardSetup.UI
 			currentPage = page;
 
 			// Back is disabled while the card is being written, right after, and on every dumper
-			// page (values 10 and up).
+			// page (DumperWelcome and after).
 			bool prevAndNextInvalid = 
 				page == Page.ApplyChanges || page == Page.WritingDone ||
-				(int)page >= 10; // pages added for dumper
+				page >= Page.DumperWelcome; // pages added for dumper
 
-			// Page.First (1) never has a Back button. Next stays disabled until the page raises
+			// Page.First never has a Back button. Next stays disabled until the page raises
 			// Done with IsReady set.
-			masterForm.EnableBackButton((int)page > 1 && !prevAndNextInvalid);
+			masterForm.EnableBackButton(page > Page.First && !prevAndNextInvalid);
 			masterForm.EnableNextButton(false);
 			IWizardPage wizardPage = pages[page];
 			// OnBeforeShow runs before the page is placed on the form, and OnShown runs after.
@@ -256,7 +256,7 @@ namespace CardSetup.UI
 			Page overrideNextPage = wizardPage.OnBeforeLeave();
 			// 0 matches no Page member and means no override, so the next enum value follows. For
 			// example, MakeShoot (2) goes to AnalyzeCard (3).
-			Page nextPage = overrideNextPage == 0 ? (Page)((int)currentPage + 1) : overrideNextPage;
+			Page nextPage = overrideNextPage == 0 ? currentPage + 1 : overrideNextPage;
 			LoadPage(nextPage);
 		}
 
