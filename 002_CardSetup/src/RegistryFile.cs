@@ -296,7 +296,7 @@ namespace CardSetup
 			// hash-based collection makes it unfindable there.
 			unchecked
 			{
-				int result = (int)fileFormatVersion;
+				int result = fileFormatVersion;
 				result = (result * 397) ^ creationTime.GetHashCode();
 				result = (result * 397) ^ installerVersion.GetHashCode();
 				result = (result * 397) ^ FormatFileSystem.GetHashCode();

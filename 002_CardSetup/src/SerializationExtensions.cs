@@ -41,7 +41,7 @@ namespace CardSetup
 		/// <returns>A date time value read from the reader.</returns>
 		public static DateTime ReadDateTime(this BinaryReader reader)
 		{
-			return DateTime.FromBinary((long)reader.ReadInt64());
+			return DateTime.FromBinary(reader.ReadInt64());
 		}
 
 		/// <summary>

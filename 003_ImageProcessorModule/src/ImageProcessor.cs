@@ -384,16 +384,16 @@ namespace ImageProcessorModule
 			int width = img.Bitmap.Width;
 			int height = img.Bitmap.Height;
 			using (Bitmap bitmap = new Bitmap(img.Bitmap))
-			using (System.Drawing.Graphics g = Graphics.FromImage(img.Bitmap))
+			using (Graphics g = Graphics.FromImage(img.Bitmap))
 			{
 				// RoundedCornerRad is a percentage of a quarter of the shorter side. Example: 400x300
 				// at 50 gives radius (int)(75*0.5)=37.
-				float percent = (float)RoundedCornerRad / 100.0f;
+				float percent = RoundedCornerRad / 100.0f;
 				float maxSizeOfRound = img.Bitmap.Width / 4f;
 				if (img.Bitmap.Width > img.Bitmap.Height)
 					maxSizeOfRound = img.Bitmap.Height / 4f;
 				int radius = (int)(maxSizeOfRound * percent);
-				using (System.Drawing.Drawing2D.GraphicsPath path = CreateRoundRect(0, 0, width, height, radius))
+				using (GraphicsPath path = CreateRoundRect(0, 0, width, height, radius))
 				using (var brush = new SolidBrush(RoundedCornerBackground))
 				using (var region = new Region(path))
 				{
@@ -422,7 +422,7 @@ namespace ImageProcessorModule
 			int r2 = radius * 2;
 			int rTop = xw - r2;
 			int rBot = yh - r2;
-			System.Drawing.Drawing2D.GraphicsPath p = new System.Drawing.Drawing2D.GraphicsPath();
+			GraphicsPath p = new GraphicsPath();
 			p.StartFigure();
 			p.AddArc(x, y, r2, r2, 180, 90);
 			p.AddLine(xr, y, xwr, y);
@@ -558,7 +558,7 @@ namespace ImageProcessorModule
 			// The offsets are percentages of the frame size, with 50 as centred. The face centre
 			// (cx,cy) is placed at that relative point in the frame.
 			float xOffsetPercent = faceRect.Width / 100 * (100 - HorizontalOffset - 50);
-			float yOffsetPercent = faceRect.Height / 100 * ((VerticalOffset - 50));
+			float yOffsetPercent = faceRect.Height / 100 * (VerticalOffset - 50);
 			var positionX = xOffsetPercent + cx;
 			var positionY = yOffsetPercent + cy;
 			faceRect.Offset(faceRect.Left + faceRect.Width / 2 - positionX, faceRect.Top + faceRect.Height / 2 - positionY);
@@ -627,8 +627,8 @@ namespace ImageProcessorModule
 		public static Rectangle TranslateRectangle(Size srcSize, Size destSize, Rectangle rectangle)
 		{
 			RectangleF result = rectangle;
-			var ratioW = (float)destSize.Width / (float)srcSize.Width;
-			var ratioH = (float)destSize.Height / (float)srcSize.Height;
+			var ratioW = (float)destSize.Width / srcSize.Width;
+			var ratioH = (float)destSize.Height / srcSize.Height;
 			result.Width *= ratioW;
 			result.Height *= ratioH;
 			result.X *= ratioW;

@@ -10,8 +10,7 @@ namespace CardSetup.Utils
 		/// </summary>
 		public static void FireSafe(this EventHandler eventHandler, object sender, EventArgs e)
 		{
-			EventHandler handler = eventHandler;
-			if (handler != null)
+			if (eventHandler != null)
 			{
 				eventHandler(sender, e);
 			}
@@ -20,8 +19,7 @@ namespace CardSetup.Utils
 		public static void FireSafe<T>(this EventHandler<T> eventHandler, object sender, T e)
 			where T : EventArgs
 		{
-			EventHandler<T> handler = eventHandler;
-			if (handler != null)
+			if (eventHandler != null)
 			{
 				eventHandler(sender, e);
 			}
